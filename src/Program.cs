@@ -56,19 +56,19 @@ namespace SortedFileList
                             if (File.GetLastWriteTime(file) > File.GetLastWriteTime(newfile))
                             {
                                 var data = Path.GetFullPath(file) + "\r\n";
-                                stream.Write(Encoding.ASCII.GetBytes(data), 0, data.Length);
+                                stream.Write(Encoding.UTF8.GetBytes(data));
                             }
                         }
                         else
                         {
                             var data = Path.GetFullPath(file) + "\r\n";
-                            stream.Write(Encoding.ASCII.GetBytes(data), 0, data.Length);
+                            stream.Write(Encoding.UTF8.GetBytes(data));
                         }
                     }
                     else
                     {
                         var data = Path.GetFullPath(file) + "\r\n";
-                        stream.Write(Encoding.ASCII.GetBytes(data), 0, data.Length);
+                        stream.Write(Encoding.UTF8.GetBytes(data));
                     }
                 }
             }

@@ -25,7 +25,7 @@ public class ProgramTests
     [Fact]
     public void ListsMatchingFilesNewestFirst()
     {
-        var old = Make("a.br.brs", 10);
+        var old = Make("café.br.brs", 10);
         var recent = Make("sub/b.br.brs", 5);
         Make("c.txt", 1);
         Assert.Equal(recent + "\r\n" + old + "\r\n", Run("-D", dir, "-F", "*.br.brs", "-O", "out.txt"));
